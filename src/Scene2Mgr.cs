@@ -164,11 +164,11 @@ public class Scene2Mgr : MonoBehaviour {
 			OnEventPopupClose ();
 			// The item popup is closed first so that only the event popup is showing the cylinder
 			// close-up.
-			if (popupMgrItem.popStatus() != PopupMgr.POPUP_STATUS.CLOSE) {
+			if (popupMgrItem.popStatus() != PopupMgr.POPUP.NONE) {
 				popupMgrItem.popupClose();
 				OnItemPopupClose ();
 			}
-			if (popupMgrEvent.popStatus () == PopupMgr.POPUP_STATUS.CLOSE) {
+			if (popupMgrEvent.popStatus () == PopupMgr.POPUP.NONE) {
 				popupMgrEvent.PopupPlay (PopupMgr.POPUP.ITEM_EVENT);
 			}
 			popupInItemMgr.SetPopupInObj(gPopupObjParent, gPopupChild[6]);
@@ -188,7 +188,7 @@ public class Scene2Mgr : MonoBehaviour {
 		if (i == 0) {
 			// Any open event popup returns its object before the shell direction child is placed,
 			// so two children never share the popup body.
-			if (popupMgrEvent.popStatus () != PopupMgr.POPUP_STATUS.CLOSE) {
+			if (popupMgrEvent.popStatus () != PopupMgr.POPUP.NONE) {
 				OnEventPopupClose ();
 			}
 			popupMgrEvent.PopupPlay (PopupMgr.POPUP.ITEM_EVENT);

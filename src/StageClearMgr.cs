@@ -6,6 +6,7 @@ using UnityEngine.UI;
 using uTools;
 using System.Text.RegularExpressions;
 using UnityEngine.SceneManagement;
+using net.maio.api;
 
 
 public class StageClearMgr : MonoBehaviour {

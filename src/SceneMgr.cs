@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the scene-side scripts such as ColliderMgr.
+/// </summary>
+public class SceneMgr : MonoBehaviour
+{
+}
