@@ -114,39 +114,34 @@ namespace UnityEngine
                 if (!c.destroyed) Player.Send(c, methodName, value);
         }
 
+        /// <summary>An active object by name, or by "a/b" path starting at any active object.</summary>
         public static GameObject Find(string name)
         {
             string[] parts = name.Split('/');
             foreach (GameObject root in Player.roots.ToArray())
             {
-                GameObject found = parts.Length == 1 ? FindActive(root, name) : FindPath(root, parts);
+                GameObject found = FindActive(root, parts);
                 if (found != null) return found;
             }
             return null;
         }
 
-        static GameObject FindActive(GameObject g, string name)
+        static GameObject FindActive(GameObject g, string[] parts)
         {
             if (!g.activeSelf) return null;
-            if (g.name == name) return g;
-            foreach (Transform child in g.transform)
-            {
-                GameObject found = FindActive(child.gameObject, name);
-                if (found != null) return found;
-            }
-            return null;
-        }
-
-        static GameObject FindPath(GameObject root, string[] parts)
-        {
-            if (!root.activeSelf || root.name != parts[0]) return null;
-            Transform t = root.transform;
+            Transform t = g.name == parts[0] ? g.transform : null;
             for (int i = 1; i < parts.Length && t != null; i++)
             {
                 t = t.FindChild(parts[i]);
                 if (t != null && !t.gameObject.activeSelf) t = null;
             }
-            return t == null ? null : t.gameObject;
+            if (t != null) return t.gameObject;
+            foreach (Transform child in g.transform)
+            {
+                GameObject found = FindActive(child.gameObject, parts);
+                if (found != null) return found;
+            }
+            return null;
         }
 
         internal override void DestroyNow()
