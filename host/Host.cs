@@ -44,14 +44,15 @@ public static class Host
     {
         string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
         string arg = words.Length > 1 ? words[1] : null;
+        string rest = words.Length > 1 ? line.Trim().Substring(words[0].Length).Trim() : null;
         switch (words[0])
         {
             case "wait":
                 Player.RunFor(float.Parse(arg, CultureInfo.InvariantCulture));
                 return;
-            case "tap": Player.Frame(() => Tap(arg)); return;
+            case "tap": Player.Frame(() => Tap(rest)); return;
             case "call": Player.Frame(() => Call(arg, words.Length > 2 ? words[2] : null)); return;
-            case "show": Player.Frame(() => Console.Write(Show(arg))); return;
+            case "show": Player.Frame(() => Console.Write(Show(rest))); return;
             case "pause": Player.Frame(() => Broadcast("OnApplicationPause", true)); return;
             case "resume": Player.Frame(() => Broadcast("OnApplicationPause", false)); return;
             case "collide": Player.Frame(() => Collide(arg, words[2])); return;
