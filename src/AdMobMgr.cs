@@ -16,20 +16,20 @@ public class AdMobMgr : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Each scene load requests a fresh bottom banner through RequestBanner.
-        SceneManager.sceneLoaded += OnSceneLoaded;
         if (Instance == null)
         {
+            // Each scene load requests a fresh bottom banner through RequestBanner.
+            SceneManager.sceneLoaded += OnSceneLoaded;
             Instance = this;
             DontDestroyOnLoad(gameObject);
             RequestBannerBOTTOM();
+            // The bottom banner starts hidden and appears only after ShowBanner is called.
+            HideBanner();
         }
         else
         {
             Destroy(gameObject);
         }
-        // The bottom banner starts hidden and appears only after ShowBanner is called.
-        HideBanner();
     }
 
     // Update is called once per frame

@@ -66,13 +66,29 @@ public class CanvasUIMgr : SystemMonoBehaviour<CanvasUIMgr>
     /// </summary>
     public void DestroyDropItemImageAll()
     {
-        foreach (string panel in new[] { "ItemPanels", "ItemPanelsTop" })
+        DestroyDropItemImages(CanvasUI.transform);
+    }
+
+    /// <summary>
+    /// The stage clear moves ItemPanelsTop elsewhere in the canvas, so the panels are looked for
+    /// at any depth.
+    /// </summary>
+    void DestroyDropItemImages(Transform parent)
+    {
+        foreach (Transform child in parent)
         {
-            foreach (Transform frame in CanvasUI.transform.FindChild(panel))
+            if (child.name == "ItemPanels" || child.name == "ItemPanelsTop")
             {
-                Image img = frame.FindChild("imgItem").GetComponent<Image>();
-                img.sprite = null;
-                img.enabled = false;
+                foreach (Transform frame in child)
+                {
+                    Image img = frame.FindChild("imgItem").GetComponent<Image>();
+                    img.sprite = null;
+                    img.enabled = false;
+                }
+            }
+            else
+            {
+                DestroyDropItemImages(child);
             }
         }
     }

@@ -40,6 +40,7 @@ static class Play
     public static void Do(params string[] commands)
     {
         foreach (string c in commands) Host.Execute(c);
+        Xunit.Assert.Empty(Player.Errors);
     }
 
     public static string Scene { get { return SceneManager.GetActiveScene().name; } }

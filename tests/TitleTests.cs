@@ -51,7 +51,9 @@ public class TitleTests
     [Fact]
     public void OtherTitlesPageFromTheOpening()
     {
-        Play.Start(0, "call TitleMgr.OnStart", "wait 0.1", "call OpenAndEndingMgr.OnRecommend", "wait 0.5");
+        // Back at the title once, so that a second title manager has come and gone.
+        Play.Start(0, "call TitleMgr.OnStart", "wait 0.1", "call OpenAndEndingMgr.OnTitle", "wait 0.1",
+            "call TitleMgr.OnStart", "wait 0.1", "call OpenAndEndingMgr.OnRecommend", "wait 0.5");
         Assert.Equal(PopupMgr.POPUP.MENU, Play.Popup("RecommendPopup").popupState);
         Assert.False(Play.BannerShown);
         WebViewMgr web = Play.Live<WebViewMgr>();
