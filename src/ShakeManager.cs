@@ -16,7 +16,8 @@ public class ShakeManager : MonoBehaviour
     public IEnumerator RunAnime(Transform target, float time, float power, float interval, Action onEnd)
     {
         Vector3 start = target.localPosition;
-        for (float t = 0f; t < time; t += interval)
+        float end = Time.time + time;
+        while (Time.time < end)
         {
             target.localPosition = new Vector3(start.x + Offset(power), start.y + Offset(power), start.z);
             yield return new WaitForSeconds(interval);
