@@ -99,6 +99,7 @@ public static class Host
     static void Collide(string a, string b)
     {
         GameObject ga = GameObject.Find(a), gb = GameObject.Find(b);
+        if (ga == null || gb == null) { Console.WriteLine("no active object " + (ga == null ? a : b)); return; }
         ga.SendMessage("OnCollisionStay2D", new Collision2D { collider = gb.GetComponent<Collider2D>() });
         gb.SendMessage("OnCollisionStay2D", new Collision2D { collider = ga.GetComponent<Collider2D>() });
     }
