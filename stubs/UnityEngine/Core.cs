@@ -104,7 +104,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         internal string content;
-        public string text { get { return content; } }
         public override string ToString() { return content; }
     }
 

@@ -229,7 +229,6 @@ namespace UnityEngine
         public Transform parent { get { return parentTransform; } }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         // Over a copy: the game moves children while it enumerates them.
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
