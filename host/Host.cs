@@ -127,6 +127,12 @@ public static class Host
         if (popup != null) text.Append(" popup:" + popup.popupState);
         WebViewMgr web = g.GetComponent<WebViewMgr>();
         if (web != null) text.Append(" page:" + web.url + " margins:" + web.left + "," + web.top + "," + web.right + "," + web.bottom);
+        // Played by Play() with a clip: music; by PlayOneShot alone: a sound.
+        foreach (AudioSource source in g.GetComponents<AudioSource>().Where(x => x.Played.Count > 0))
+        {
+            if (source.clip == null) text.Append(" sound:" + source.Played.Last());
+            else text.Append(" music:" + source.clip.name + (source.isPlaying ? " (playing" : " (stopped") + (source.loop ? ", loop)" : ")"));
+        }
         Button button = g.GetComponent<Button>();
         if (button != null && !button.enabled) text.Append(" (disabled)");
         text.Append('\n');

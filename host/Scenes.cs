@@ -11,8 +11,8 @@ static class Scenes
     public static void Register()
     {
         Player.RegisterScene("Title", Title);
-        Player.RegisterScene("Opening", OpenAndEnding);
-        Player.RegisterScene("Ending", OpenAndEnding);
+        Player.RegisterScene("Opening", () => OpenAndEnding(""));
+        Player.RegisterScene("Ending", () => OpenAndEnding("五つの人形がそろい、最後の扉が開いた。\n外の光の中へ、ついに脱出した。"));
         // Its contents are scene data that no script names.
         Player.RegisterScene("SelectScene", () => { });
         Player.RegisterScene("Scene1", Stages.Scene1);
@@ -30,13 +30,15 @@ static class Scenes
         Go("TitleMgr").AddComponent<TitleMgr>();
     }
 
-    static void OpenAndEnding()
+    /// <summary>The Opening loads its text; the Ending shows the text its scene holds.</summary>
+    static void OpenAndEnding(string text)
     {
         OpenAndEndingMgr mgr = Go("OpenAndEndingMgr").AddComponent<OpenAndEndingMgr>();
         mgr.gViewTextContent = Go("TextView").AddComponent<Text>();
+        mgr.gViewTextContent.text = text;
         GameObject window;
         mgr.gReccomendPopup = Popup("RecommendPopup", Go("PopupCanvas"), out window);
-        mgr.webviewM = Go("WebView", null, false).AddComponent<WebViewMgr>();
+        mgr.webviewM = Go("WebView", window, false).AddComponent<WebViewMgr>();
     }
 
     static GameObject CanvasUI()
@@ -93,7 +95,7 @@ static class Scenes
         window.transform.FindChild("BtnClose").GetComponent<Button>().onClick.AddListener(menu.OnHintClose);
         menu.HelpPopupM = Popup("HelpPopup", menuObj, out window);
         menu.OtherPopupM = Popup("OtherPopup", menuObj, out window);
-        menu.webviewM = Go("WebView", menuObj, false).AddComponent<WebViewMgr>();
+        menu.webviewM = Go("WebView", window, false).AddComponent<WebViewMgr>();
         return root;
     }
 

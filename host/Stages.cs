@@ -299,10 +299,11 @@ static class Stages
         s.Other[5] = Go("Bag", s.Room);
         s.Other[6] = Go("BagWithHandle", s.Room, false);
         s.Other[7] = Go("Sewingmachine", s.Room);
-        s.Other[8] = Img(s.Room, null, "BagDoll", false).gameObject;
-        Btn(s.Other[8], null);
+        // Where the white screen hangs: it shows with the bag's handle and opens once its doll is taken.
+        s.Other[8] = Img(s.Room, null, "ScreenHanger", false).gameObject;
+        Btn(s.Other[8], () => s.M.OnTapImageDisp(3), false);
         s.Other[9] = Img(s.Room, null, "Screen", false).gameObject;
-        Btn(s.Other[9], null, false);
+        Btn(s.Other[9], () => s.M.OnTapImageDisp(7), false);
         s.Other[10] = Go("ProjectorOnTable", s.Room, false);
         s.Other[11] = Go("Dark", s.Room, false);
         s.Other[12] = Img(s.Room, "Light_0", "LightSwitch").gameObject;

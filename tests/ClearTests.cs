@@ -69,6 +69,7 @@ public class ClearTests
         CollectDolls(5);
         Play.Do("wait 10");
         Assert.Equal("Ending", Play.Scene);
+        Assert.NotEmpty(Play.Find("TextView").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Contains("fte:Ending", IgaworksUnityPluginAOS.Events);
         Assert.Equal(5, PlayerPrefs.GetInt("clearStage"));
         Play.Do("call OpenAndEndingMgr.OnTitle", "wait 0.1");

@@ -16,6 +16,7 @@ public class MenuTests
         Assert.Contains("page:https://lanledor-appli.jp/escGames/other_title/android/index.html margins:50,230,50,220", Host.Show("Menu"));
         Play.Do("tap OtherPopup/Window/BtnClose", "wait 0.5");
         Assert.True(Play.BannerShown);
+        Assert.DoesNotContain("page:", Host.Show());
     }
 
     [Fact]

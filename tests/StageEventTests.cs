@@ -58,17 +58,23 @@ public class StageEventTests
         Assert.NotNull(Play.Find("Dark"));
         Assert.Null(Play.Find("LightsOnDecor"));
         Assert.Equal("Light_1", Play.Sprite("LightSwitch"));
-        Play.Do("call Scene5Mgr.OnLighting", "tap Screen0", "call Scene5Mgr.OnTapImageDisp 3", "wait 0.3", "tap ItemPanels/ImgFrame1");
+        // The white screen hangs where the bag's handle shows it, once that place's doll is taken.
+        Play.Do("call Scene5Mgr.OnLighting", "tap Screen0", "call Scene5Mgr.OnBagHandle 1", "tap ScreenHanger");
+        Assert.Null(Play.Find("PopupInImg"));
+        Play.Do("tap Doll2", "tap ItemPopupPanel/Window/BtnClose", "wait 0.3", "tap ScreenHanger", "wait 0.3");
+        Assert.Equal("Screen1", Play.Sprite("PopupInImg"));
+        Play.Do("tap ItemPanels/ImgFrame1");
         Assert.Equal("Screen2", Play.Sprite("PopupInImg"));
-        Play.Do("call Scene5Mgr.OnLighting");
+        Play.Do("call Scene5Mgr.OnLighting", "tap Screen");
         Assert.Equal("Screen2_BG", Play.Sprite("Screen"));
-        Assert.Contains("Screen [Screen2_BG] (disabled)", Host.Show("Room"));
+        Assert.Equal("Screen2", Play.Sprite("PopupInImg"));
 
         Play.Do("call Scene5Mgr.OnLighting", "call Scene5Mgr.OnOneTapItemGet 9", "call Scene5Mgr.OnTapImageDisp 5", "wait 0.3", "tap ItemPanels/ImgFrame1");
         Assert.NotNull(Play.Find("ProjectorOnTable"));
         Play.Do("call Scene5Mgr.OnLighting");
         Assert.Equal("ScreenBG", Play.Sprite("Screen"));
-        Assert.DoesNotContain("(disabled)", Host.Show("Screen"));
+        Play.Do("tap Screen", "wait 0.3");
+        Assert.Equal("Screen", Play.Sprite("PopupInImg"));
         Play.Do("call Scene5Mgr.OnLighting");
         Assert.Equal("Screen2_BG", Play.Sprite("Screen"));
     }

@@ -62,6 +62,7 @@ public class TitleTests
         Play.Do("tap RecommendPopup/Window/BtnClose", "wait 0.5");
         Assert.True(Play.BannerShown);
         Assert.False(Play.Find("RecommendPopup/Window") != null);
+        Assert.DoesNotContain("page:", Host.Show());
     }
 
     [Fact]

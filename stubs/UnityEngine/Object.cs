@@ -97,6 +97,11 @@ namespace UnityEngine
             return null;
         }
 
+        public T[] GetComponents<T>() where T : Component
+        {
+            return components.FindAll(c => !c.destroyed && c is T).ConvertAll(c => (T)c).ToArray();
+        }
+
         public T AddComponent<T>() where T : Component
         {
             T c = Activator.CreateInstance<T>();
