@@ -85,6 +85,8 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            // As in Unity, a destroyed object cannot be used any more.
+            if (destroyed) throw new MissingReferenceException("The GameObject '" + name + "' has been destroyed but is still being accessed.");
             if (active == value) return;
             active = value;
             Player.Refresh(this);
@@ -162,6 +164,11 @@ namespace UnityEngine
             foreach (Component c in g.components) c.destroyed = true;
             foreach (Transform child in g.tf.children) MarkDestroyed(child.gameObject);
         }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public class Component : Object
