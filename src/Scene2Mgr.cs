@@ -388,6 +388,7 @@ public class Scene2Mgr : MonoBehaviour {
 		switch (i) {
 		case 0:
 			Destroy(gDropItem[0]);
+			isFishFood = true;
 			pictName = "Spray";
 			CanvasUIMgr.Instance.bHintArr[2] = true;
 			break;
@@ -412,6 +413,7 @@ public class Scene2Mgr : MonoBehaviour {
 
 		case 4:
 			Destroy(gDropItem[3]);
+			isCloth = true;
 			pictName = "Corkscrew";
 			CanvasUIMgr.Instance.bHintArr[7] = true;
 			break;

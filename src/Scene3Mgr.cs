@@ -370,11 +370,13 @@ public class Scene3Mgr : MonoBehaviour
             case 3:
                 Destroy(gDropItem[3]);
                 isScissors = true;
+                isCloth = true;
                 getItem = "Scissors";
                 CanvasUIMgr.Instance.bHintArr[6] = true;
                 break;
             case 4:
                 Destroy(gDropItem[4]);
+                bCylinder = true;
                 getItem = "Star";
                 CanvasUIMgr.Instance.bHintArr[7] = true;
                 break;
@@ -537,8 +539,8 @@ public class Scene3Mgr : MonoBehaviour
                 shelfStr = "Shelf" + i;
             }
         }
-        // Because isCloth is never set in this class, this check always passes. This shelf shares
-        // gDropItem[3] with the brown drawer.
+        // isCloth is set when the scissors are taken. This shelf shares gDropItem[3] with the brown
+        // drawer.
         if(!isCloth)
         {
             if(i == 4 && shelfStr != "Shelf0")

@@ -308,17 +308,20 @@ public class Scene4Mgr : MonoBehaviour {
 			break;
 		case 4:
 			Destroy(gDropItem[3]);
+			isScissors = true;
 			sprite = "Screwdriver";
 			CanvasUIMgr.Instance.bHintArr[12] = true;
 			break;
 		case 5:
 			Destroy(gDropItem[4]);
 			isKey = true;
+			bCylinder = true;
 			sprite = "Key";
 			CanvasUIMgr.Instance.bHintArr[9] = true;
 			break;
 		case 6:
 			Destroy(gDropItem[5]);
+			isHat = true;
 			sprite = "Coin";
 			CanvasUIMgr.Instance.bHintArr[5] = true;
 			break;
@@ -371,8 +374,7 @@ public class Scene4Mgr : MonoBehaviour {
 		}
 		if(i == 1){
 			popupInItemMgr.SetPopupChildImg(gPopupChild[7],"Hat","Hat1");
-			// isHat is never set in this class, so the drop item shows each time the hat is
-			// opened.
+			// The drop item shows each time the hat is opened, until it is taken (isHat).
 			if(!isHat) gDropItem[5].SetActive(true);
 		}
 	}

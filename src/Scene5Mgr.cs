@@ -436,23 +436,27 @@ public class Scene5Mgr : MonoBehaviour
                 break;
             case 6:
                 Destroy(gDropItem[2]);
+                isTrimming = true;
                 _name = "MagicHand";
                 CanvasUIMgr.Instance.bHintArr[9] = true;
                 break;
             case 7://1回タップで出現
                 Destroy(gDropItem[3]);
+                isScissors = true;
                 _name = "Coin";
                 CanvasUIMgr.Instance.bHintArr[5] = true;
                 break;
             case 8:
                 //棚画像の表示
                 Destroy(gDropItem[4]);
+                bCylinder = true;
                 popupInItemMgr.SetPopupInImage(gPopupInImg, "WallShelfS5");
                 _name = "Key";
                 CanvasUIMgr.Instance.bHintArr[10] = true;
                 break;
             case 9:
                 Destroy(gDropItem[5]);
+                isHat = true;
                 _name = "Projector";
                 CanvasUIMgr.Instance.bHintArr[11] = true;
                 break;

@@ -36,12 +36,18 @@ public class CloseUpTests
     }
 
     [Theory]
-    [InlineData(2, "OnShelf", 4, "UFOCatcherUp", "Shelf", "Shelf", "Corkscrew")]
-    [InlineData(2, "OnDrawerBrown", 2, "CylinderUp", "Drawer", "Drawer_B_", "Spray")]
-    [InlineData(3, "OnDrawerBrown", 2, "DrawerBrownUp", "Drawer", "Drawer_B_", "Scissors")]
-    [InlineData(4, "OnShelf", 4, "RefrigeratorUp", "Shelf", "Shelf", "ThreadTrimming")]
-    [InlineData(5, "OnShelfWhite", 2, "BalloonUp", "Shelf", "Shelf", "Key")]
-    public void AHiddenItemShowsOnlyWhileItsCompartmentIsOpen(int stage, string method, int compartment, string closeUp, string child, string sprite, string item)
+    [InlineData(2, "OnShelf", 4, "UFOCatcherUp", "Shelf", "Shelf", "Corkscrew", 4)]
+    [InlineData(2, "OnDrawerBrown", 2, "CylinderUp", "Drawer", "Drawer_B_", "Spray", 0)]
+    [InlineData(3, "OnDrawerBrown", 2, "DrawerBrownUp", "Drawer", "Drawer_B_", "Scissors", 3)]
+    [InlineData(3, "OnShelf", 4, "UFOCatcherUp", "Shelf", "Shelf", "Scissors", 3)]
+    [InlineData(3, "OnShelfWhite", 2, "DrawerBrownUp", "Shelf", "Shelf", "Star", 4)]
+    [InlineData(4, "OnShelf", 4, "RefrigeratorUp", "Shelf", "Shelf", "ThreadTrimming", 2)]
+    [InlineData(4, "OnDrawerBrown", 2, "BalanceUp", "Drawer", "Drawer_B_", "Screwdriver", 4)]
+    [InlineData(4, "OnShelfWhite", 2, "BalanceUp", "Shelf", "Shelf", "Key", 5)]
+    [InlineData(5, "OnDrawerBrown", 2, "BalloonUp", "Drawer", "Drawer_B_", "Coin", 7)]
+    [InlineData(5, "OnShelf", 4, "PincushionUp", "Shelf", "Shelf", "MagicHand", 6)]
+    [InlineData(5, "OnShelfWhite", 2, "BalloonUp", "Shelf", "Shelf", "Key", 8)]
+    public void AHiddenItemShowsOnlyWhileItsCompartmentIsOpen(int stage, string method, int compartment, string closeUp, string child, string sprite, string item, int take)
     {
         Play.Stage(stage);
         string call = "call Scene" + stage + "Mgr." + method + " ";
@@ -55,6 +61,11 @@ public class CloseUpTests
         Play.Do(call + compartment, call + compartment);
         Assert.Equal(sprite + 0, Play.Sprite(image));
         Assert.Null(Play.Find(item));
+
+        // Once taken, the item is left alone and the compartments still open.
+        Play.Do(call + compartment, "call Scene" + stage + "Mgr.OnOneTapItemGet " + take, call + 1);
+        Assert.Equal(sprite + 1, Play.Sprite(image));
+        Assert.Contains(item, Play.Slots());
     }
 
     [Fact]
@@ -71,5 +82,9 @@ public class CloseUpTests
         Assert.Equal("Lamp1_S4", Play.Sprite("LampUp/Lamp"));
         Play.Do("tap EventPopupPanel/Window/BtnClose", "wait 0.3", "call Scene4Mgr.OnLamp 0");
         Assert.Equal("Lamp2_S4", Play.Sprite("LampUp/Lamp"));
+        Play.Do("call Scene4Mgr.OnHat 1");
+        Assert.NotNull(Play.Find("Coin"));
+        Play.Do("tap Coin", "call Scene4Mgr.OnHat 1");
+        Assert.Contains("Coin", Play.Slots());
     }
 }
