@@ -79,6 +79,11 @@ public class StageClearMgr : MonoBehaviour {
 	AdMobMgr AdMob;
 
 	/// <summary>
+	/// Set once the reward video is asked for; only then does an ad failure move on.
+	/// </summary>
+	bool bMovie = false;
+
+	/// <summary>
 	/// Use this for initialization
 	/// </summary>
 	void Start () {
@@ -100,7 +105,8 @@ public class StageClearMgr : MonoBehaviour {
 	/// ステージクリア時の処理
 	/// </summary>
 	public void StageClear() {
-		// Each call adds the Maio handlers again. OnNext removes one set before leaving the scene.
+		// Each call adds the Maio handlers again. OnNext, or ClearPopup on the final stage, removes
+		// one set before leaving the scene.
 		HandleSet ();
 		GameObject.Find("PopupCanvas").transform.FindChild("EventPopupPanel").GetComponent<PopupMgr>().PopupPlayReverse();
 		GameObject.Find("PopupCanvas").transform.FindChild("ItemPopupPanel").GetComponent<PopupMgr>().PopupPlayReverse();
@@ -269,6 +275,7 @@ public class StageClearMgr : MonoBehaviour {
 	public void ClearPopup() {
 		// Scene5 is the final stage and goes to Ending without the ad window.
 		if (CanvasUIMgr.Instance.sceneName == "Scene5") {
+			HandleUnSet ();
 			CanvasUIMgr.Instance.DestroyDropItemImageAll ();
 			CanvasUIMgr.Instance.CanvasUI.SetActive (false);
 			SceneManager.LoadScene ("Ending");
@@ -293,6 +300,7 @@ public class StageClearMgr : MonoBehaviour {
 	public void OnDispMovie() {
 		// If no ad is ready, this moves straight to the next stage.
 		if(Maio.CanShow()) {
+			bMovie = true;
 			Maio.Show();
 		} else {
 			OnNext ();
@@ -392,8 +400,9 @@ public class StageClearMgr : MonoBehaviour {
 	{
 		// nilを出力しようとすると赤文字で出ちゃうのでw
 		Debug.LogFormat("Clear Maio.OnFailed({0}, {1})", zoneId == null ? "null" : "'" + zoneId + "'", reason);
-		// A failed ad also advances, so an ad error never blocks progress.
-		OnNext ();
+		// A failed video also advances, so an ad error never blocks progress; a failure before the
+		// video is asked for (such as at Start) leaves the clear sequence running.
+		if (bMovie) OnNext ();
 	}
 
 }

@@ -1,4 +1,7 @@
+using System;
 using System.Linq;
+using System.Reflection;
+using net.maio.api;
 using IgaworksUnityAOS;
 using UnityEngine;
 using Xunit;
@@ -55,6 +58,10 @@ public class ClearTests
     {
         Play.Stage(2);
         CollectDolls(2);
+        // A video that fails before it is asked for leaves the clear sequence running.
+        Delegate failed = (Delegate)typeof(Maio).GetField("OnFailed", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        failed.DynamicInvoke(null, Maio.FailReason.NotReady);
+        Assert.Equal("Scene2", Play.Scene);
         Play.Do("wait 10");
         Assert.NotNull(Play.Find("StageClearWindow"));
         Play.Do("call StageClearMgr.OnPlayMovieReward", "wait 0.1");
