@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Linq;
 using System;
 using UnityEngine.UI;
 
@@ -49,7 +50,8 @@ public class PopupInItemMgr : MonoBehaviour {
 
     public void ReturnPopupObject(GameObject parent, GameObject nowparent)
     {
-        foreach (Transform tfChild in nowparent.transform)
+        // Over a copy of the children: moving one away shifts the ones after it.
+        foreach (Transform tfChild in nowparent.transform.Cast<Transform>().ToArray())
         {
             tfChild.gameObject.SetActive(false);
             tfChild.SetParent(parent.transform);
