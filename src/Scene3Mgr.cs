@@ -370,7 +370,6 @@ public class Scene3Mgr : MonoBehaviour
             case 3:
                 Destroy(gDropItem[3]);
                 isScissors = true;
-                isCloth = true;
                 getItem = "Scissors";
                 CanvasUIMgr.Instance.bHintArr[6] = true;
                 break;
@@ -539,9 +538,8 @@ public class Scene3Mgr : MonoBehaviour
                 shelfStr = "Shelf" + i;
             }
         }
-        // isCloth is set when the scissors are taken. This shelf shares gDropItem[3] with the brown
-        // drawer.
-        if(!isCloth)
+        // This shelf shares gDropItem[3], and its isScissors flag, with the brown drawer.
+        if(!isScissors)
         {
             if(i == 4 && shelfStr != "Shelf0")
             {

@@ -315,7 +315,6 @@ public class Scene4Mgr : MonoBehaviour {
 		case 5:
 			Destroy(gDropItem[4]);
 			isKey = true;
-			bCylinder = true;
 			sprite = "Key";
 			CanvasUIMgr.Instance.bHintArr[9] = true;
 			break;
@@ -434,7 +433,7 @@ public class Scene4Mgr : MonoBehaviour {
 				itemPictName    = "Shelf" + i;
 			}
 		}
-		if(!bCylinder){
+		if(!isKey){
 			if(i == 2 && itemPictName != "Shelf" + 0)gDropItem[4].SetActive(true);
 			else                                     gDropItem[4].SetActive(false);
 		}
