@@ -24,15 +24,14 @@ public class ColliderMgr : SceneMgr
         Debug.Log(collision.collider);
         if (collision.collider.name == "Drop3_Mask")
         {
-            Quaternion rot = collision.collider.transform.rotation;
-            Vector3 startRot2 = rot.eulerAngles;
+            Vector3 startRot = collision.collider.transform.rotation.eulerAngles;
 
             uTools.TweenRotation tween = collision.gameObject.GetComponent<uTools.TweenRotation>();
             // Set on every contact frame: the tween starts at the mask's rotation and ends on its
             // y and z, so only x turns.
-            tween.from = startRot2;
-            tween.to.y = startRot2.y;
-            tween.to.z = startRot2.z;
+            tween.from = startRot;
+            tween.to.y = startRot.y;
+            tween.to.z = startRot.z;
             tween.enabled = true;
         }
     }

@@ -70,9 +70,7 @@ public class ItemPanelMgr : MonoBehaviour {
             imgName = imgItem[ibtnId].sprite.name;
 
             // When the event manager reports the item as handled, the item popup is not opened.
-            bool flag = ItemMatchEventMgr.EventChkAndExcute(imgName);
-
-            if (flag) return;
+            if (ItemMatchEventMgr.EventChkAndExcute(imgName)) return;
 
             PopupInImg.sprite = Resources.Load<Sprite>("Textures/Game/" + imgName);
             popupMgrItem.PopupPlay(PopupMgr.POPUP.ITEM);

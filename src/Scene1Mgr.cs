@@ -32,8 +32,7 @@ public class Scene1Mgr : MonoBehaviour
     void Start()
     {
         // キャンバス作成
-        GameObject cavsPrefab = (GameObject)Resources.Load("Prefabs/CanvasUI");
-        Instantiate(cavsPrefab, new Vector3(-50f, 0f, 0f), Quaternion.identity);
+        Instantiate(Resources.Load("Prefabs/CanvasUI"), new Vector3(-50f, 0f, 0f), Quaternion.identity);
         // Initialize runs before wallNo is set so the wall shown is S1 and not whatever Initialize
         // leaves.
         CanvasUIMgr.Instance.Initialize();

@@ -157,7 +157,7 @@ public class StageClearMgr : MonoBehaviour {
 		// Reparenting under gRagDollParent lets HiddenDolls hide every item by deactivating that
 		// one parent.
 		MoveObject (gRagDollParent , objRagdolls);
-		((Image)objRagdolls.transform.GetComponent<Image>()).color = new Color(0f, 0f, 0f, 0f);
+		objRagdolls.transform.GetComponent<Image>().color = new Color(0f, 0f, 0f, 0f);
 		DollTweenPosition ();
 	}
 		
@@ -333,7 +333,7 @@ public class StageClearMgr : MonoBehaviour {
 		Maio.OnFailed              += HandleOnFailed;
 
 		// 起動時に mediaId を指定して、広告の初期化を行います
-		Maio.Start("YOUR_MAIO_MEDIA_ID");
+		Maio.Start(MaioMgr.MEDIA_ID);
 	}
 
 	void HandleUnSet() {
