@@ -63,8 +63,7 @@ public class ColorMatchingS1 : MonoBehaviour {
     /* ボタン画像のプリロード */
     private Sprite[] SetBtnPict(string sprite)
     {
-        Sprite[] spriteList = Resources.LoadAll<Sprite>("Textures/Game/"+ sprite);
-        return spriteList;
+        return Resources.LoadAll<Sprite>("Textures/Game/"+ sprite);
     }
 
     /* Inputフィールド制御 */
@@ -133,8 +132,6 @@ public class ColorMatchingS1 : MonoBehaviour {
         //押下した場所記憶領域をクリア
         iPushCnt = 0;
         aPushNum = new string[8];
-
-        Sprite[] spriteList = Resources.LoadAll<Sprite>("Textures/Game/CashRegisterDispInt");
 
         //表示状態の画像をクリア
         for (int iCnt = 0; gDispInt.Length > iCnt; iCnt++)

@@ -95,10 +95,10 @@ public class ColorMatchingS2 : MonoBehaviour {
         cl_buttonPicture = SetBtnPict("Tsubo/TsuBtnS2_LB");
         r_buttonPicture = SetBtnPict("Tsubo/TsuBtnS2_RT");
         cr_buttonPicture = SetBtnPict("Tsubo/TsuBtnS2_RB");
-        l_buttonColor[0] = 0;
-        cl_buttonColor[1] = 0;
-        cr_buttonColor[2] = 0;
-        r_buttonColor[3] = 0;
+        l_buttonColor[TSUB_0] = 0;
+        cl_buttonColor[TSUB_1] = 0;
+        cr_buttonColor[TSUB_2] = 0;
+        r_buttonColor[TSUB_3] = 0;
     }
 
     // Update is called once per frame
@@ -109,9 +109,7 @@ public class ColorMatchingS2 : MonoBehaviour {
 
     Sprite[] SetBtnPict(string sprite)
     {
-        Sprite[] btnSprite;
-        btnSprite = Resources.LoadAll<Sprite>("Textures/Game/" + sprite);
-        return btnSprite;
+        return Resources.LoadAll<Sprite>("Textures/Game/" + sprite);
     }
 
     /* 配列を使用してボタン押下時の色を制御（Intの配列は0初期化を1回かける） */
@@ -149,7 +147,7 @@ public class ColorMatchingS2 : MonoBehaviour {
 
         // The solution is states 0, 3, 2 and 1 for buttons 0 to 3, and it is checked after every
         // press, so OnWoodBox(2) can fire again on later presses.
-        if (( wbtnInt0[0] == 0 ) && ( wbtnInt1[1] == 3 ) && ( wbtnInt2[2] == 2 ) && ( wbtnInt3[3] == 1 ))
+        if (( wbtnInt0[WOODB_0] == 0 ) && ( wbtnInt1[WOODB_1] == 3 ) && ( wbtnInt2[WOODB_2] == 2 ) && ( wbtnInt3[WOODB_3] == 1 ))
         {
             sceneMgr.OnWoodBox(2);
         }
@@ -190,7 +188,7 @@ public class ColorMatchingS2 : MonoBehaviour {
     {
         // The pot solution is states 3, 2, 1 and 0, and it is checked only when the enter button
         // is pressed.
-        if (( l_buttonColor[0] == 3 ) && ( cl_buttonColor[1] == 2 ) && ( cr_buttonColor[2] == 1 ) && ( r_buttonColor[3] == 0 ))
+        if (( l_buttonColor[TSUB_0] == 3 ) && ( cl_buttonColor[TSUB_1] == 2 ) && ( cr_buttonColor[TSUB_2] == 1 ) && ( r_buttonColor[TSUB_3] == 0 ))
         {
             sceneMgr.OnTsubomaru(1);
         }
@@ -251,7 +249,6 @@ public class ColorMatchingS2 : MonoBehaviour {
     {
         iPushCnt = 0;
         aPushNum = new string[8];
-        Sprite[] spDispInt = Resources.LoadAll<Sprite>("Textures/Game/CashRegisterDispInt");
 
         for (int i = 0; gDispInt.Length > i; i++)
         {

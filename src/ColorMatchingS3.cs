@@ -72,8 +72,7 @@ public class ColorMatchingS3 : MonoBehaviour {
 	/// <returns>The button pict.</returns>
 	/// <param name="sprite">Sprite.</param>
 	private Sprite[] SetBtnPict(string sprite) {
-		Sprite[] spriteBtn = Resources.LoadAll<Sprite>("Textures/Game/" + sprite);
-		return spriteBtn;
+		return Resources.LoadAll<Sprite>("Textures/Game/" + sprite);
 	}
 
 	public void PushIntButton(int i) {
@@ -123,8 +122,6 @@ public class ColorMatchingS3 : MonoBehaviour {
 		iPushCnt = 0;
 		aPushNum = new string[8];
 
-		Sprite[] btnPict = Resources.LoadAll<Sprite>("Textures/Game/CashRegisterDispInt");
-
 		Image img;
 		for (int k=0; k<gDispInt.Length; k++) {
 			img = gDispInt[k].GetComponent<Image>();
@@ -137,19 +134,19 @@ public class ColorMatchingS3 : MonoBehaviour {
 	//********** 照合機追加 **********//
 	public void PushTsuboButton(int i) {
 		switch (i) {
-		case 0:
+		case TSUB_0:
 			ChangeTsuBtnColor(TSUB_0, btnInt0, btnPict0);
 			break;
 			
-		case 1:
+		case TSUB_1:
 			ChangeTsuBtnColor(TSUB_1, btnInt1, btnPict1);
 			break;
 			
-		case 2:
+		case TSUB_2:
 			ChangeTsuBtnColor(TSUB_2, btnInt2, btnPict2);
 			break;
 			
-		case 3:
+		case TSUB_3:
 			ChangeTsuBtnColor(TSUB_3, btnInt3, btnPict3);
 			break;
 		}
@@ -172,7 +169,7 @@ public class ColorMatchingS3 : MonoBehaviour {
 	public void PushTsuboEnterButton() {
 		// The pot buttons unlock only when states read 1, 2, 3, 0 in button order; from the start
 		// states 0, 3, 2, 1 this needs one press each on every button.
-		if (btnInt0[0] == 1 && btnInt1[1] == 2 && btnInt2[2] == 3 && btnInt3[3] == 0) {
+		if (btnInt0[TSUB_0] == 1 && btnInt1[TSUB_1] == 2 && btnInt2[TSUB_2] == 3 && btnInt3[TSUB_3] == 0) {
 			sceneMgr.OnTsubomaru(1);
 		}
 	}

@@ -126,8 +126,7 @@ public class ColorMatchingS4 : MonoBehaviour
 
     Sprite[] SetBtnPict(string sprite)
     {
-        Sprite[] btnPic = Resources.LoadAll<Sprite>("Textures/Game/" + sprite);
-        return btnPic;
+        return Resources.LoadAll<Sprite>("Textures/Game/" + sprite);
     }
     /// <summary>
     /// 矢印ボタンがクリックされた
@@ -236,8 +235,6 @@ public class ColorMatchingS4 : MonoBehaviour
     {
         iPushCnt = 0; //格納してる配列の順番
         aPushNum = new string[8]; //入力の値
-
-        Sprite[] nums = Resources.LoadAll<Sprite>("Textures/Game/CashRegisterDispInt");
         //最初に番号を見えなくすれば大丈夫
         for (int j = 0; gDispInt.Length > j; j++)
         {
@@ -290,7 +287,7 @@ public class ColorMatchingS4 : MonoBehaviour
     public void PushTsuboEnterButton()
     {
         // The answer is only checked here, not when a button's colour changes.
-        if (btnInt0[0] == 1 && btnInt1[1] == 4 && btnInt2[2] == 3 && btnInt3[3] == 0)
+        if (btnInt0[TSUB_0] == 1 && btnInt1[TSUB_1] == 4 && btnInt2[TSUB_2] == 3 && btnInt3[TSUB_3] == 0)
         {
             sceneMgr.OnTsubomaru(1);
         }

@@ -73,10 +73,10 @@ public class ColorMatchingS5 : MonoBehaviour {
 
 		// Start states of the colour buttons: button 0 at 1, button 1 at 0, button 2 at 2, button
 		// 3 at 3.
-		btnInt0[0] = 1;
-		btnInt1[1] = 0;
-		btnInt2[2] = 2;
-		btnInt3[3] = 3;
+		btnInt0[TSUB_0] = 1;
+		btnInt1[TSUB_1] = 0;
+		btnInt2[TSUB_2] = 2;
+		btnInt3[TSUB_3] = 3;
 
 		//---forでstrBtnsの配列数だけ回す-------------------------
 		for(int i = 0; strBtns.Length > i; i++){
@@ -90,8 +90,7 @@ public class ColorMatchingS5 : MonoBehaviour {
 	}
 
 	private Sprite[] SetBtnPict(string sprite){
-		Sprite[] img =  Resources.LoadAll<Sprite>("Textures/Game/" + sprite);
-		return img;
+		return Resources.LoadAll<Sprite>("Textures/Game/" + sprite);
 	}
 
 	public void PushIntButton(int i)
@@ -141,7 +140,6 @@ public class ColorMatchingS5 : MonoBehaviour {
 	{
 		iPushCnt = 0;
 		aPushNum = new string[8];
-		Sprite[] img =  Resources.LoadAll<Sprite>("Textures/Game/CashRegisterDispInt");
 		for(int j = 0; gDispInt.Length > j ;j++){
 			var PicNo = gDispInt[j].GetComponent<Image>();
 			PicNo.sprite = null;
@@ -184,7 +182,7 @@ public class ColorMatchingS5 : MonoBehaviour {
 	{
 		// All four buttons must hold their target state at once; the start states differ from
 		// these targets.
-		if(btnInt0[0] == 2 && btnInt1[1] == 3 && btnInt2[2] == 1 && btnInt3[3] == 0){
+		if(btnInt0[TSUB_0] == 2 && btnInt1[TSUB_1] == 3 && btnInt2[TSUB_2] == 1 && btnInt3[TSUB_3] == 0){
 			sceneMgr.OnTsubomaru(1);
 		}
 	}	
