@@ -1,10 +1,8 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class ItemMatchEventMgrS2 : ItemMatchEventMgr
 {
     public Scene2Mgr SceneMgr;
-    private static Dictionary<string, int> bv;
 
     // Use this for initialization
     void Start()

@@ -1,11 +1,8 @@
 using UnityEngine;
-using System.Collections.Generic;
 using UnityEngine.UI;
 
 public class ItemMatchEventMgrS3 : ItemMatchEventMgr {
 	public Scene3Mgr SceneMgr;
-
-	private static Dictionary<string, int> bz;
 
 	/// <summary>
 	/// Start this instance.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using UnityEngine.UI;
 
 /// <summary>
@@ -8,7 +7,6 @@ using UnityEngine.UI;
 /// </summary>
 public class ItemMatchEventMgrS5 : ItemMatchEventMgr {
 	public Scene5Mgr SceneMgr;
-	static private Dictionary<string,int> cf;
 
 	void Start () {
 	
