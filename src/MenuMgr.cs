@@ -37,11 +37,11 @@ public class MenuMgr : MonoBehaviour {
 	/// </summary>
 	void CloseOtherPopup()
 	{
-		PopupMgr icMgr = GameObject.Find ("EventPopupPanel").GetComponent<PopupMgr>();
-		PopupMgr eiMgr = GameObject.Find ("ItemPopupPanel").GetComponent<PopupMgr>();
+		PopupMgr popupMgrEvent = GameObject.Find ("EventPopupPanel").GetComponent<PopupMgr>();
+		PopupMgr popupMgrItem = GameObject.Find ("ItemPopupPanel").GetComponent<PopupMgr>();
 
-		icMgr.PopupPlayReverse ();
-		eiMgr.PopupPlayReverse ();
+		popupMgrEvent.PopupPlayReverse ();
+		popupMgrItem.PopupPlayReverse ();
 	}
 
 	#region ゲームエンド クリア結果画面
@@ -123,9 +123,9 @@ public class MenuMgr : MonoBehaviour {
 		PlayerPrefs.SetInt ("setSound", result);
 
 		if (result == 2) {
-			SystemMonoBehaviour<SoundMgr>.Instance.PlayBGM (false, default(SoundID));
+			SoundMgr.Instance.PlayBGM (false, SoundID.BGM_MENU);
 		} else {
-			SystemMonoBehaviour<SoundMgr>.Instance.PlayBGM (true, default(SoundID));
+			SoundMgr.Instance.PlayBGM (true, SoundID.BGM_MENU);
 		}
 	}
 	#endregion
@@ -141,7 +141,7 @@ public class MenuMgr : MonoBehaviour {
 	{
 		AdMob.DesBanner();
 		CloseOtherPopup ();
-		SystemMonoBehaviour<CanvasUIMgr>.Instance.DestroyDropItemImageAll();
+		CanvasUIMgr.Instance.DestroyDropItemImageAll();
 		GameObject g = GameObject.Find ("CanvasUI(Clone)");
 		if (g != null) {
 			Destroy (g);

@@ -25,7 +25,7 @@ public class PopupMgr : MonoBehaviour
 		// Opening again in the same state does nothing, so the sound and tween are not replayed.
 		if (popupState == state) return; 
 
-		SystemMonoBehaviour<SoundMgr>.Instance.PlaySE(SoundID.SE_27);
+		SoundMgr.Instance.PlaySE(SoundID.SE_27);
 
 		popupState = state;
 
