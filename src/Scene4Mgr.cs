@@ -397,7 +397,7 @@ public class Scene4Mgr : MonoBehaviour {
 		if(!isScissors){
 			// The drop item is visible only while compartment 2 is open and the item is not yet
 			// taken.
-			if(i == 2 && itemPictName != "Drawer_B_" + 0)gDropItem[3].SetActive(true);
+			if(i == 2 && itemPictName != "Drawer_B_0")gDropItem[3].SetActive(true);
 			else                                       gDropItem[3].SetActive(false);
 		}
 		childitemImage.sprite = Resources.Load<Sprite>("Textures/Game/DrawerB/" + itemPictName);
@@ -416,7 +416,7 @@ public class Scene4Mgr : MonoBehaviour {
 		}
 		if(!isTrimming){
 			// Same rule as the drawer: compartment 4, until isTrimming is set on pickup.
-			if(i == 4 && itemPictName != "Shelf" + 0)gDropItem[2].SetActive(true);
+			if(i == 4 && itemPictName != "Shelf0")gDropItem[2].SetActive(true);
 			else                                     gDropItem[2].SetActive(false);
 		}
 		childitemImage.sprite = Resources.Load<Sprite>("Textures/Game/Shelf/" + itemPictName);
@@ -434,7 +434,7 @@ public class Scene4Mgr : MonoBehaviour {
 			}
 		}
 		if(!isKey){
-			if(i == 2 && itemPictName != "Shelf" + 0)gDropItem[4].SetActive(true);
+			if(i == 2 && itemPictName != "Shelf0")gDropItem[4].SetActive(true);
 			else                                     gDropItem[4].SetActive(false);
 		}
 		// Sprites for the white shelf load from the ShelfW folder, but the names are shared with
