@@ -33,8 +33,8 @@ public class Scene2Mgr : MonoBehaviour {
 	private bool bSetBtn = false;
 	private bool bFinish = false;
 	private bool bUFOChatch = false;
-	private bool isFishFood = false;
-	private bool isCloth = false;
+	private bool isSpray = false;
+	private bool isCorkscrew = false;
 	private bool bCylinder = false;
 
 	/// <summary>
@@ -388,7 +388,7 @@ public class Scene2Mgr : MonoBehaviour {
 		switch (i) {
 		case 0:
 			Destroy(gDropItem[0]);
-			isFishFood = true;
+			isSpray = true;
 			pictName = "Spray";
 			CanvasUIMgr.Instance.bHintArr[2] = true;
 			break;
@@ -413,7 +413,7 @@ public class Scene2Mgr : MonoBehaviour {
 
 		case 4:
 			Destroy(gDropItem[3]);
-			isCloth = true;
+			isCorkscrew = true;
 			pictName = "Corkscrew";
 			CanvasUIMgr.Instance.bHintArr[7] = true;
 			break;
@@ -534,9 +534,9 @@ public class Scene2Mgr : MonoBehaviour {
 			}
 		}
 		
-		// While isFishFood is false, gDropItem[0] is visible only when drawer 2 is open and hidden
+		// While isSpray is false, gDropItem[0] is visible only when drawer 2 is open and hidden
 		// for every other state.
-		if (isFishFood == false) {
+		if (isSpray == false) {
 			if (i == 2 && sImgName != "Drawer_B_0") {
 				gDropItem [0].SetActive (true);
 			} else {
@@ -571,8 +571,8 @@ public class Scene2Mgr : MonoBehaviour {
 			}
 		}
 
-		// gDropItem[3] shows only while shelf 4 is open, as long as isCloth is false.
-		if (isCloth == false) {
+		// gDropItem[3] shows only while shelf 4 is open, as long as isCorkscrew is false.
+		if (isCorkscrew == false) {
 			if (i == 4 && sImgName != "Shelf0") {
 				gDropItem [3].SetActive (true);
 			} else {

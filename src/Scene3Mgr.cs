@@ -47,7 +47,7 @@ public class Scene3Mgr : MonoBehaviour
     private bool isHat = false;
     private bool isScissors = false;
     private bool isCloth = false;
-    private bool bCylinder = false;
+    private bool isStar = false;
     // Use this for initialization
     void Start ()
     {
@@ -375,7 +375,7 @@ public class Scene3Mgr : MonoBehaviour
                 break;
             case 4:
                 Destroy(gDropItem[4]);
-                bCylinder = true;
+                isStar = true;
                 getItem = "Star";
                 CanvasUIMgr.Instance.bHintArr[7] = true;
                 break;
@@ -573,7 +573,7 @@ public class Scene3Mgr : MonoBehaviour
                 shelfWStr = "Shelf" + i;
             }
         }
-        if (!bCylinder)
+        if (!isStar)
         {
             if (i == 2 && shelfWStr != "Shelf0")
             {

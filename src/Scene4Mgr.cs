@@ -32,7 +32,7 @@ public class Scene4Mgr : MonoBehaviour {
 	bool bFinish = false;
 	bool bUFOChatch = false;
 	bool isHat    = false;
-	bool isScissors = false;
+	bool isScrewdriver = false;
 	bool isTrimming = false;
 	bool bCylinder = false;
 
@@ -308,7 +308,7 @@ public class Scene4Mgr : MonoBehaviour {
 			break;
 		case 4:
 			Destroy(gDropItem[3]);
-			isScissors = true;
+			isScrewdriver = true;
 			sprite = "Screwdriver";
 			CanvasUIMgr.Instance.bHintArr[12] = true;
 			break;
@@ -394,7 +394,7 @@ public class Scene4Mgr : MonoBehaviour {
 				itemPictName    = "Drawer_B_" + i;
 			}
 		}
-		if(!isScissors){
+		if(!isScrewdriver){
 			// The drop item is visible only while compartment 2 is open and the item is not yet
 			// taken.
 			if(i == 2 && itemPictName != "Drawer_B_0")gDropItem[3].SetActive(true);

@@ -436,20 +436,20 @@ public class Scene5Mgr : MonoBehaviour
                 break;
             case 6:
                 Destroy(gDropItem[2]);
-                isTrimming = true;
+                isMagicHand = true;
                 _name = "MagicHand";
                 CanvasUIMgr.Instance.bHintArr[9] = true;
                 break;
             case 7://1回タップで出現
                 Destroy(gDropItem[3]);
-                isScissors = true;
+                isCoin = true;
                 _name = "Coin";
                 CanvasUIMgr.Instance.bHintArr[5] = true;
                 break;
             case 8:
                 //棚画像の表示
                 Destroy(gDropItem[4]);
-                bCylinder = true;
+                isKey = true;
                 popupInItemMgr.SetPopupInImage(gPopupInImg, "WallShelfS5");
                 _name = "Key";
                 CanvasUIMgr.Instance.bHintArr[10] = true;
@@ -472,9 +472,9 @@ public class Scene5Mgr : MonoBehaviour
 
     bool isProjector = false;
     bool isHat = false;
-    bool isScissors = false;
-    bool isTrimming = false;
-    bool bCylinder = false;
+    bool isCoin = false;
+    bool isMagicHand = false;
+    bool isKey = false;
     /*********************************
      * 
      * 画像をポップアップで表示
@@ -598,9 +598,9 @@ public class Scene5Mgr : MonoBehaviour
                 _name = "Drawer_B_" + i;
             }
         }
-        // While isScissors is false, drop item 3 is visible only while drawer 2 is open. Any other
+        // While isCoin is false, drop item 3 is visible only while drawer 2 is open. Any other
         // tap hides it again.
-        if (!isScissors)
+        if (!isCoin)
         {
             if (i == 2 && _name != "Drawer_B_0")
             {
@@ -637,8 +637,8 @@ public class Scene5Mgr : MonoBehaviour
                 _name = "Shelf" + i;
             }
         }
-        // While isTrimming is false, drop item 2 is visible only while shelf 4 is open.
-        if (!isTrimming)
+        // While isMagicHand is false, drop item 2 is visible only while shelf 4 is open.
+        if (!isMagicHand)
         {
             if (i == 4 && _name != "Shelf0")
             {
@@ -668,8 +668,8 @@ public class Scene5Mgr : MonoBehaviour
                 _name = "Shelf" + i;
             }
         }
-        // While bCylinder is false, drop item 4 is visible only while shelf 2 is open.
-        if (!bCylinder)
+        // While isKey is false, drop item 4 is visible only while shelf 2 is open.
+        if (!isKey)
         {
             if (i == 2 && _name != "Shelf0")
             {
