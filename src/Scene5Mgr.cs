@@ -626,13 +626,13 @@ public class Scene5Mgr : MonoBehaviour
         popupInItemMgr.SetPopupInObj(gPopupObjParent, gPopupChild[4]);
 
         int _childCount = gPopupChild[4].transform.FindChild("Shelf").transform.childCount;
-        Image _smallShelfName = gPopupChild[4].transform.FindChild("Shelf").GetComponent<Image>();
+        Image _shelf = gPopupChild[4].transform.FindChild("Shelf").GetComponent<Image>();
         string _name = "Shelf0";
         // Same open/close toggle as the drawer: tapping the shelf already shown returns it to
         // "Shelf0".
         for (int j = 0; _childCount + 1 > j; j++)
         {
-            if (i == j && _smallShelfName.sprite.name != "Shelf" + i)
+            if (i == j && _shelf.sprite.name != "Shelf" + i)
             {
                 _name = "Shelf" + i;
             }
@@ -649,7 +649,7 @@ public class Scene5Mgr : MonoBehaviour
                 gDropItem[2].SetActive(false);
             }
         }
-        _smallShelfName.sprite = Resources.Load<Sprite>("Textures/Game/Shelf/" + _name);
+        _shelf.sprite = Resources.Load<Sprite>("Textures/Game/Shelf/" + _name);
     }
 
     public void OnShelfWhite(int i)
@@ -658,12 +658,12 @@ public class Scene5Mgr : MonoBehaviour
         popupInItemMgr.SetPopupInObj(gPopupObjParent, gPopupChild[5]);
 
         int _childCount = gPopupChild[5].transform.FindChild("Shelf").transform.childCount;
-        Image _smallShelfName = gPopupChild[5].transform.FindChild("Shelf").GetComponent<Image>();
+        Image _shelf = gPopupChild[5].transform.FindChild("Shelf").GetComponent<Image>();
         string _name = "Shelf0";
         // Same toggle as OnShelf, but it reads the "ShelfW" sprites from popup child 5.
         for (int j = 0; _childCount + 1 > j; j++)
         {
-            if (i == j && _smallShelfName.sprite.name != "Shelf" + i)
+            if (i == j && _shelf.sprite.name != "Shelf" + i)
             {
                 _name = "Shelf" + i;
             }
@@ -680,6 +680,6 @@ public class Scene5Mgr : MonoBehaviour
                 gDropItem[4].SetActive(false);
             }
         }
-        _smallShelfName.sprite = Resources.Load<Sprite>("Textures/Game/ShelfW/" + _name);
+        _shelf.sprite = Resources.Load<Sprite>("Textures/Game/ShelfW/" + _name);
     }
 }
