@@ -34,14 +34,14 @@ public class DummyObjMgr : MonoBehaviour
         popupMgrEvent.PopupPlay(PopupMgr.POPUP.ITEM_EVENT);
         popupInItemMgr.SetPopupInObj(gPopupObjParent, gDummy[0]);
 
-        int a = gDummy[0].transform.FindChild("Drawer").transform.childCount;
+        int childCount = gDummy[0].transform.FindChild("Drawer").transform.childCount;
         
         Image img = gDummy[0].transform.FindChild("Drawer").GetComponent<Image>();
         string str = "Drawer9_0";
         // i is used only in 0..childCount and only when that picture is not already shown;
         // otherwise the closed picture stays. With two children, i = 1 shows Drawer9_1, a second i
         // = 1 returns to Drawer9_0, and i = 3 gives Drawer9_0.
-        for ( int k = 0; a + 1 > k; k++ ) 
+        for ( int k = 0; childCount + 1 > k; k++ ) 
         {
             if (i == k && img.sprite.name != "Drawer9_" + i)
             {
@@ -57,11 +57,11 @@ public class DummyObjMgr : MonoBehaviour
         popupMgrEvent.PopupPlay(PopupMgr.POPUP.ITEM_EVENT);
         popupInItemMgr.SetPopupInObj(gPopupObjParent, gDummy[1]);
 
-        int a = gDummy[1].transform.FindChild("Drawer").transform.childCount;
+        int childCount = gDummy[1].transform.FindChild("Drawer").transform.childCount;
 
         Image img = gDummy[1].transform.FindChild("Drawer").GetComponent<Image>();
         string str = "Drawer_B_0";
-        for (int k = 0; a + 1 > k; k++)
+        for (int k = 0; childCount + 1 > k; k++)
         {
             if (i == k && img.sprite.name != "Drawer_B_" + i)
             {
@@ -76,11 +76,11 @@ public class DummyObjMgr : MonoBehaviour
         popupMgrEvent.PopupPlay(PopupMgr.POPUP.ITEM_EVENT);
         popupInItemMgr.SetPopupInObj(gPopupObjParent, gDummy[2]);
 
-        int a = gDummy[2].transform.FindChild("Shelf").transform.childCount;
+        int childCount = gDummy[2].transform.FindChild("Shelf").transform.childCount;
 
         Image img = gDummy[2].transform.FindChild("Shelf").GetComponent<Image>();
         string str = "Shelf0";
-        for (int k = 0; a+1 > k; k++)
+        for (int k = 0; childCount + 1 > k; k++)
         {
             if (i==k && img.sprite.name != "Shelf" + i)
             {
@@ -110,11 +110,11 @@ public class DummyObjMgr : MonoBehaviour
         popupMgrEvent.PopupPlay(PopupMgr.POPUP.ITEM_EVENT);
         popupInItemMgr.SetPopupInObj(gPopupObjParent, gDummy[4]);
 
-        int a = gDummy[4].transform.FindChild("Shelf").transform.childCount;
+        int childCount = gDummy[4].transform.FindChild("Shelf").transform.childCount;
 
         Image img = gDummy[4].transform.FindChild("Shelf").GetComponent<Image>();
         string str = "Shelf0";
-        for (int k = 0; a + 1 > k; k++)
+        for (int k = 0; childCount + 1 > k; k++)
         {
             if (i == k && img.sprite.name != "Shelf" + i)
             {
